@@ -1,0 +1,11 @@
+namespace BatchConversation.Requests.Handler
+{
+    public interface IConversation
+    {
+        /// <summary>
+        /// Checked before Execute. Some implementations compute their data here.
+        /// </summary>
+        bool IsReady();
+        void Execute();
+    }
+}

@@ -1,0 +1,312 @@
+using System.Collections.Generic;
+using System.Linq;
+using Common.CineData;
+using Common.SharedObject;
+using CineBot.Utilities;
+using FacebookHttpLib;
+using MoreLinq;
+
+namespace Evrifen.Conversations.Notification
+{
+    /// <summary>
+    /// Base for the theater notifications. A subclass picks the model factory, and Sent posts
+    /// whatever that factory builds.
+    /// </summary>
+    public abstract class UserMoviesInTheaterDelivery
+    {
+        protected readonly UserConversations User;
+
+        protected UserMoviesInTheaterDelivery(UserConversations user)
+        {
+            User = user;
+        }
+
+        protected abstract UserMovieInTheaterFacebookModelFactory GetFacebookModelFactory();
+
+        public virtual void Sent()
+        {
+            var factory = GetFacebookModelFactory();
+            // Each call builds a fresh handler and posts exactly one message built by the
+            // subclass's factory.
+            var handler = new FacebookApiHandler();
+            handler.PostRequest(factory.GetModel());
+        }
+    }
+
+    public class UserMoviesToSeeInTheaterProcessor : UserMoviesInTheaterProcessor
+    {
+        public UserMoviesToSeeInTheaterProcessor(UserConversations user) : base(user)
+        {
+        }
+
+        /// <summary>
+        /// Leaves ComputedProjected unassigned when no booked movie is ready to notify. The early
+        /// returns only skip the filtering; they add no other condition.
+        /// </summary>
+        protected override void Compute()
+        {
+            if ((User.Contacts.BookedItems.Movies?.Count ?? 0) == 0) return;
+            if (!User.Contacts.BookedItems.Movies.Any(a => a.IsReadyToNotify()))
+                return;
+
+            ComputedProjected = User.Contacts.BookedItems.Movies.Where(a => a.IsReadyToNotify()).ToList();
+
+        }
+
+        public override void Execute()
+        {
+            var moviesSeenInTheaterDelivery = new UserMoviesToSeeInTheaterDelivery(User, ComputedProjected);
+            moviesSeenInTheaterDelivery.Sent();
+
+            // Seances are marked notified only after the post. A repeat run before this point
+            // would send the same reminder again.
+            ComputedProjected.ForEach(a => a.Seance.SetNotifiedState());
+            // Persists the notified state. Without this save the flags stay in memory only, and
+            // the next run selects the same movies.
+            MongoContext.Instance.UserConversationFactory.UpdateUserWithConversations(User);
+
+        }
+    }
+
+    public class UserMovieToSeeInTheaterFacebookModelFactory : UserMovieInTheaterFacebookModelFactory
+    {
+        private readonly List<MovieProjectedBooked> _movieProjecteds;
+        private readonly List<Cinema> _movies;
+
+        public UserMovieToSeeInTheaterFacebookModelFactory(UserConversations user, List<MovieProjectedBooked> movieProjecteds, List<Cinema> movies) : base(user)
+        {
+            _movieProjecteds = movieProjecteds;
+            _movies = movies;
+        }
+
+        protected override void InitModel()
+        {
+            base.InitModel();
+            // The array is sized to the full booked list, so every index from SetAttachment has a
+            // slot.
+            Model.message.attachment.payload.elements = new Element[_movieProjecteds.Count];
+        }
+
+        protected override void SetText()
+        {
+            Model.message.text = $"Hello {User.GetName()},";
+            Model.message.text += "|@paragraph@|";
+            Model.message.text +=
+                    $"Juste pour t'informer que vous avez {GetSentenceSeanceNumber()} à regarder aujourd'hui";
+
+        }
+
+        protected override void SetAttachment()
+        {
+            _movieProjecteds.Select((m, i) => new { movie = m, index = i })
+                 .ForEach(item =>
+                    {
+                        var contacts = MongoContext.Instance.UserConversationFactory.GetUsersAsContact(item.movie.Contacts);
+                        // SingleOrDefault throws if two cinemas share the same link. Duplicates
+                        // are not tolerated here.
+                        var movie = _movies.SingleOrDefault(a => a.GetLink() == item.movie.Url);
+                        // A movie with no matching cinema, or with no seance, leaves its element
+                        // null. The elements array can therefore hold gaps.
+                        if (movie == null) return;
+                        if (item.movie.Seance == null) return;
+
+                        var seance = $"à la séance {item.movie.Seance.GetSeance()}";
+
+                        Model.message.attachment.payload.elements[item.index] = new Element()
+                        {
+                            title = $"{movie.Name} ({movie.ReleaseDate})",
+                            subtitle = contacts.Any()
+                                ? $"à voir avec {(contacts.Select(a => a.GetName()).Aggregate((a, b) => a + "," + b))}  {seance}"
+                                : seance,
+                            image_url = movie.GetImage(),
+                            buttons = new Button[1]
+                        };
+
+                        Model.message.attachment.payload.elements[item.index].buttons[0] = new Button()
+                        {
+                            title = "Plus",
+                            type = "web_url",
+                            url = movie.GetLink()
+                        };
+                    });
+        }
+
+        private string GetSentenceSeanceNumber()
+        {
+            // Builds the count phrase. One seance gives " une séance", and three give " 3 séances
+            // ".
+            return _movieProjecteds.Count == 1 ? " une séance" : $" {_movieProjecteds.Count} séances ";
+        }
+
+        /// <summary>
+        /// This single action has a pattern that no handler in this file matches.
+        /// </summary>
+        protected override List<Evrifen.Conversations.Response.FacebookModelAction> GetActions()
+        {
+            return new List<Evrifen.Conversations.Response.FacebookModelAction>()
+            {
+                new Evrifen.Conversations.Response.FacebookModelAction()
+                {
+                    Text = "Plus..",
+                    Pattern = "****No_Implement",
+                    Image = "http://bot.service.example/Images/settings.png"
+                }
+            };
+        }
+    }
+
+    public class MoviesSeenInTheaterDelivery : UserMoviesInTheaterDelivery
+    {
+        private readonly MovieProjectedBooked _projectedMovie;
+
+        public MoviesSeenInTheaterDelivery(UserConversations user, MovieProjectedBooked projectedMovie) : base(user)
+        {
+            _projectedMovie = projectedMovie;
+        }
+
+        protected override UserMovieInTheaterFacebookModelFactory GetFacebookModelFactory()
+        {
+            var movie = MongoContext.Instance.CinemaFactory.GetCinemaByUrl(_projectedMovie.Url);
+            return new MovieSeenInTheaterFacebookModel(User, _projectedMovie,movie);
+        }
+    }
+    /// <summary>
+    /// Builds the after-showing question for one booked movie. The yes and no replies carry that
+    /// movie's Url.
+    /// </summary>
+    public class MovieSeenInTheaterFacebookModel : UserMovieInTheaterFacebookModelFactory
+    {
+        private readonly MovieProjectedBooked _movieProjected;
+        private readonly Cinema _movie;
+        private readonly List<UserConversations> _contacts;
+
+        public MovieSeenInTheaterFacebookModel(UserConversations user, MovieProjectedBooked movieProjected, Cinema movie) : base(user)
+        {
+            _movieProjected = movieProjected;
+            _movie = movie;
+            // Contacts are resolved once in the constructor. Both contact sentences reuse this
+            // list.
+            _contacts = MongoContext.Instance.UserConversationFactory.GetUsersAsContact(_movieProjected.Contacts);
+        }
+
+        protected override void InitModel()
+        {
+            base.InitModel();
+            Model.message.attachment.payload.elements = new Element[1];
+        }
+
+        protected override void SetText()
+        {
+            Model.message.text = $"Hello {User.GetName()},";
+            Model.message.text += "|@paragraph@|";
+            // The text assumes the showing was the day before. Compute only checks that the booked
+            // date is in the past.
+            Model.message.text +=
+                        $"Avez-vous finalement pu regarder '{_movie.GetName()}' comme prévue hier {GetWithContactsSentence()} ? ";
+
+        }
+
+        protected override void SetAttachment()
+        {
+            // A missing seance gives an empty string, so the subtitle can be just the contacts
+            // sentence plus spacing.
+            var seance = _movieProjected.Seance != null ? $"à la séance {_movieProjected.Seance.GetSeance()}" : string.Empty;
+
+            Model.message.attachment.payload.elements[0] = new Element()
+            {
+                title = $"{_movie.Name} ({_movie.ReleaseDate})",
+                subtitle = $"{GetWatchWithContactsSentence()}  {seance}",
+                image_url = _movie.GetImage(),
+                buttons = new Button[1]
+            };
+
+            Model.message.attachment.payload.elements[0].buttons[0] = new Button()
+            {
+                title = "Plus",
+                type = "web_url",
+                url = _movie.GetLink()
+            };
+        }
+
+        private string GetWithContactsSentence()
+        {
+            var contactNames = GetContactNames();
+
+            return !Utility.IsNullOrEmpty(contactNames)
+                ? $" avec {contactNames}"
+                : string.Empty;
+        }
+
+        private string GetWatchWithContactsSentence()
+        {
+            var contactNames = GetContactNames();
+
+            return !Utility.IsNullOrEmpty(contactNames)
+                ? $" prévu de regarder avec {contactNames}"
+                : string.Empty;
+        }
+
+        private string GetContactNames()
+        {
+            // Names are joined with ", ". For example, two contacts give "Ann, Bob". With none the
+            // result is empty, and both sentences then come out empty.
+            return _contacts.Any()
+                ? $"{(_contacts.Select(a => a.GetName()).Aggregate((a, b) => a + ", " + b))}"
+                : string.Empty;
+        }
+
+        protected override List<Evrifen.Conversations.Response.FacebookModelAction> GetActions()
+        {
+            return new List<Evrifen.Conversations.Response.FacebookModelAction>()
+            {
+                new Evrifen.Conversations.Response.FacebookModelAction()
+                {
+                    // The Url is appended to the reply pattern so the answer can be matched back
+                    // to this movie.
+                    Text = "Oui",
+                    Pattern = $"****User_Movie_Seen_In_Theater_Yes_url{_movieProjected.Url}",
+                    Image = "http://bot.service.example/Images/like.png"
+                },new Evrifen.Conversations.Response.FacebookModelAction()
+                {
+                    Text = "Non",
+                    Pattern = $"****User_Movie_Seen_In_Theater_No_url{_movieProjected.Url}",
+                    Image = "http://bot.service.example/Images/dislike.png"
+                }
+            };
+        }
+    }
+
+    public class MoviesSeenInTheaterProcessor : UserMoviesInTheaterProcessor
+    {
+        public MoviesSeenInTheaterProcessor(UserConversations user) : base(user)
+        {
+        }
+
+        /// <summary>
+        /// Selects every past booking that has a seance. Execute still sends only the first one per
+        /// run.
+        /// </summary>
+        protected override void Compute()
+        {
+            if ((User.Contacts.BookedItems.Movies?.Count ?? 0) == 0) return;
+            if (!User.Contacts.BookedItems.Movies.Any(a => a.Seance != null && a.BookedDateIsPast()))
+                return;
+
+            ComputedProjected = User.Contacts.BookedItems.Movies.Where(a => a.Seance != null && a.BookedDateIsPast()).ToList();
+            
+        }
+
+        public override void Execute()
+        {
+            // Only one question goes out per run. The others wait for later runs once this seance
+            // is marked.
+            var movie = ComputedProjected.FirstOrDefault();
+            if (movie == null) return;
+            var moviesSeenInTheaterDelivery = new MoviesSeenInTheaterDelivery(User, movie);
+            moviesSeenInTheaterDelivery.Sent();
+            // Marks the seance after the post so a failed send is not recorded as asked.
+            movie.Seance.SetNotifiedAfterBooked();
+            MongoContext.Instance.UserConversationFactory.UpdateUserWithConversations(User);
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using Common.SharedObject.Conversations;
+using Evrifen.Conversations.Response;
+namespace Evrifen.Conversations.Request {
+    /// <summary>
+    /// Asks the user whether they are free for questions about the film genres they like.
+    /// </summary>
+    public class CategoryInspectionsProcessor : InspectionProcessor {
+
+        private CategoryInspectionsQueries _categoryInspectionsQueries;
+
+        public CategoryInspectionsProcessor(UserConversations user, ElementsSystemLiked elementToLike) : base(user, elementToLike) {
+            _categoryInspectionsQueries = new CategoryInspectionsQueries();
+        }
+
+        /// <summary>
+        /// Always reports success once the post has been made, so the handler always marks the
+        /// element as asked and saves the user.
+        /// </summary>
+        public override bool PushProposition() {
+            SetFaceBookModel(GetType(), _categoryInspectionsQueries);
+            PostToFacebook();
+
+            return true;
+        }
+    }
+}

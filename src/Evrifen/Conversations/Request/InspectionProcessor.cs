@@ -1,0 +1,38 @@
+using System;
+using Common.Datas;
+using Common.SharedObject.Conversations;
+using FacebookHttpLib;
+
+namespace Evrifen.Conversations.Request {
+    public abstract class InspectionProcessor {
+
+        public readonly UserConversations User;
+        public readonly IRelaunchableElement RelaunchableElement;
+        protected FacebookModel _facebookModel;
+
+        public abstract bool PushProposition();
+
+        public InspectionProcessor(UserConversations user, IRelaunchableElement relaunchable) {
+            this.RelaunchableElement = relaunchable;
+            this.User = user;
+        }
+
+        /// <summary>
+        /// The processor type picks the factory from the map, so each subclass must pass GetType()
+        /// and have a registered entry.
+        /// </summary>
+        protected void SetFaceBookModel(Type type, InspectionsQueries inspectionsQueries) {
+            Response.FacebookModelFactory categoryFactory = Request.FacebookModelFactoryFabric.Instance.Get(type, User.FacebookConversations.SenderId, RelaunchableElement, inspectionsQueries);
+            _facebookModel = categoryFactory.GetModel();
+        }
+
+        /// <summary>
+        /// A new API handler is created on every post; SetFaceBookModel must run first, or a null
+        /// model is posted.
+        /// </summary>
+        protected void PostToFacebook() {
+            FacebookApiHandler manager = new FacebookApiHandler();
+            manager.PostRequest(_facebookModel);
+        }
+    }
+}

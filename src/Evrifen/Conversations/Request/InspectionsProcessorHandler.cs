@@ -1,0 +1,44 @@
+namespace Evrifen.Conversations.Request
+{
+    using Common.CineData;
+    using Common.SharedObject;
+
+    public abstract class InspectionsProcessorHandler : IConversation
+    {
+
+        public readonly ElementsSystemLiked ElementLiked;
+        protected InspectionProcessor InspectionsProcessor { get; set; }
+
+        public InspectionsProcessorHandler(ElementsSystemLiked element)
+        {
+            this.ElementLiked = element;
+        }
+
+        public virtual bool IsReady()
+        {
+            // The cast to object makes this a plain reference null check, bypassing any overloaded
+            // == operator.
+            return ((object)this.ElementLiked.Parent != null);
+        }
+
+        public virtual void Execute()
+        {
+            if (!this.ElementLiked.AreadyAsked() ||
+                this.ElementLiked.ToRePushAsk())
+            {
+                // If the push fails, nothing is marked, detached or saved.
+                if (this.InspectionsProcessor.PushProposition())
+                {
+                    // Only a first ask sets the step to "Begins"; a resend keeps the existing
+                    // value.
+                    if (!this.ElementLiked.AreadyAsked())
+                        ((ElementsSystemLikedBase)this.ElementLiked).LastAskedElement = "Begins";
+
+                    UserConversations conv = this.ElementLiked.Parent;
+                    conv.UnSetUpAsParent();
+                    MongoContext.Instance.UserConversationFactory.UpdateUserWithConversations(conv);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,48 @@
+using System;
+using System.Collections.Generic;
+using BatchConversation.Notifications.MovieToSeeInTheater;
+using BatchConversation.Notifications.MoviesSeenInTheater;
+using Common.Datas;
+using Common.SharedObject.ConversationBase;
+using Common.SharedObject.Conversations;
+using Evrifen.Conversations.Notification;
+using Evrifen.Conversations.Request;
+using Evrifen.Conversations.Response;
+
+namespace Evrifen.Conversations.Request
+{
+    /// <summary>
+    /// Maps a conversation mode name to a factory that builds the matching handler for a given
+    /// user. Keys must be unique, because a second Add with the same key throws.
+    /// </summary>
+    public class InspectionsProcessorHandlerFabric : Dictionary<string, Func<UserConversations, IConversation>>
+    {
+        public static InspectionsProcessorHandlerFabric Instance { get; } = new InspectionsProcessorHandlerFabric();
+
+        /// <summary>
+        /// Request handlers are registered first, then notification handlers. Each factory runs
+        /// lazily, once per Get call.
+        /// </summary>
+        public InspectionsProcessorHandlerFabric()
+        {
+            ///////////////////Request/////////////////
+            Add("category-investigations", user => new CategoryInspectionsProcessorHandler(user.CategoriesLikedForMovies));
+            Add("tag-investigations", user => new TagInspectionsProcessorHandler(user.TagsLikedForMovies));
+            Add("reminder", user => new BatchConversation.Reminder.ReminderProcessorHandler(user));
+            Add("favorites-movies", user => new FavoritesMoviesProcessorHandler(user.Movies));
+
+            //////////////////////Notification///////////////////////
+            Add("news", user => new UserNewsProcessor(user));
+            Add("movies-to-see-in-theater", user => new UserMoviesToSeeInTheaterProcessor(user));
+            Add("movies-seen-in-theater", user => new MoviesSeenInTheaterProcessor(user));
+        }
+
+        /// <summary>
+        /// An unknown mode throws KeyNotFoundException from the indexer instead of returning null.
+        /// </summary>
+        public IConversation Get(string mode, UserConversations user)
+        {
+            return this[mode](user);
+        }
+    }
+}

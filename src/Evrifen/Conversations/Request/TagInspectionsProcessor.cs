@@ -1,0 +1,26 @@
+using Common.Datas;
+using Common.SharedObject.Conversations;
+using Evrifen.Conversations.Response;
+
+namespace Evrifen.Conversations.Request {
+    public class TagInspectionsProcessor : InspectionProcessor {
+
+        private TagInspectionsQueries _localQueries;
+
+        public TagInspectionsProcessor(UserConversations user, ElementsSystemLiked elementToLike) : base(user, elementToLike) {
+            _localQueries = new TagInspectionsQueries();
+        }
+
+        public override bool PushProposition() {
+            // Tag questions are only offered once the user's liked categories are complete;
+            // otherwise nothing is posted.
+            if (User.CategoriesLikedIsComplete()) {
+                SetFaceBookModel(GetType(), _localQueries);
+                PostToFacebook();
+                return true;
+            }
+
+            return false;
+        }
+    }
+}
