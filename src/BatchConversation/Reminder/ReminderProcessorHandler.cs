@@ -7,7 +7,7 @@ using Evrifen.Conversations.Request;
 
 namespace BatchConversation.Reminder
 {
-    public class ReminderProcessorHandler:IConversation
+    public class ReminderProcessorHandler:BatchConversation.Requests.Handler.IConversation
     {
 
         private readonly UserConversations _user;

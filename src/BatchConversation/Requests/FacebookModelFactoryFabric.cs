@@ -24,9 +24,9 @@ namespace BatchConversation.Requests
         {
             // The cast ties each processor type to its own queries class. Passing a mismatched
             // queries object throws InvalidCastException.
-            Add(typeof(CategoryInspectionsProcessor), (string facebookSenderId, IRelaunchableElement elementToLike, InspectionsQueries queries) => new FacebookQuickRepliesInspectionsModelFactory(facebookSenderId, elementToLike, (CategoryInspectionsQueries)queries));
-            Add(typeof(TagInspectionsProcessor), (string facebookSenderId, IRelaunchableElement elementToLike, InspectionsQueries queries) => new FacebookQuickRepliesInspectionsModelFactory(facebookSenderId, elementToLike, (TagInspectionsQueries)queries));
-            Add(typeof(FavoritesMoviesInspectionProcessor), (string facebookSenderId, IRelaunchableElement elementToLike, InspectionsQueries queries) => new FacebookQuickRepliesInspectionsModelFactory(facebookSenderId, elementToLike, (FavoritesMoviesInspectionsQueries)queries));
+            Add(typeof(Category.CategoryInspectionsProcessor), (string facebookSenderId, IRelaunchableElement elementToLike, InspectionsQueries queries) => new FacebookQuickRepliesInspectionsModelFactory(facebookSenderId, elementToLike, (CategoryInspectionsQueries)queries));
+            Add(typeof(Tag.TagInspectionsProcessor), (string facebookSenderId, IRelaunchableElement elementToLike, InspectionsQueries queries) => new FacebookQuickRepliesInspectionsModelFactory(facebookSenderId, elementToLike, (TagInspectionsQueries)queries));
+            Add(typeof(Favorites.FavoritesMoviesInspectionProcessor), (string facebookSenderId, IRelaunchableElement elementToLike, InspectionsQueries queries) => new FacebookQuickRepliesInspectionsModelFactory(facebookSenderId, elementToLike, (FavoritesMoviesInspectionsQueries)queries));
         }
 
         public FacebookModelFactory Get(Type type,string facebookSenderId, IRelaunchableElement elementToLike,InspectionsQueries queries)

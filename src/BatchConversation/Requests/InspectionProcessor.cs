@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.Remoting.Messaging;
 using System.Security.Policy;
 using BatchConversation.FacebookModelFactories;
 using Common.SharedObject.Conversations;

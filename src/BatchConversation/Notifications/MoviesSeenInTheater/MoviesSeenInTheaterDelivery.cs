@@ -4,7 +4,6 @@ using BatchConversation.Notifications.MovieInTheater;
 using BatchConversation.FacebookModelFactories;
 using Common.SharedObject.Conversations;
 using Common.SharedObject.Conversations.Contacts;
-using Common.SharedObject.Conversations.Models;
 
 
 namespace BatchConversation.Notifications.MoviesSeenInTheater

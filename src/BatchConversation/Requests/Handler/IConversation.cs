@@ -1,6 +1,6 @@
 namespace BatchConversation.Requests.Handler
 {
-    public interface IConversation
+    public interface IConversation : Evrifen.Conversations.Request.IConversation
     {
         /// <summary>
         /// Checked before Execute. Some implementations compute their data here.

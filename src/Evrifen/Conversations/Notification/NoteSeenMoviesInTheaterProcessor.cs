@@ -1,17 +1,7 @@
 using System.Linq;
-using Bot.Conversation;
-using Bot.CoreMini;
-using Bot.DbMini;
-using Bot.QueryMini;
-using Bot.SenderUtility;
-using BotUtility;
-using BotUtility.Helper;
-using Common.SharedObject;
+using Common.SharedObject.Conversations;
 using FacebookHttpLib;
-using MessageTemplate = Common.SharedObject.MessageTemplate;
-using ViewMovieDescriptionHelper = BotCore.Helper.ViewMovieDescriptionHelper;
 using Common;
-using Common.Cache;
 using MoreLinq;
 
 namespace Evrifen.Conversations.Notification

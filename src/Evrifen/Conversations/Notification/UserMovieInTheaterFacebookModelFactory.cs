@@ -5,7 +5,6 @@ using Evrifen.Conversations.Response;
 using FacebookHttpLib;
 using FacebookHttpLib.Bot.Models.Standard;
 using FacebookHttpLib.Models;
-using FacebookHttpLib.Models.Standard;
 using MoreLinq;
 
 namespace Evrifen.Conversations.Notification

@@ -1,9 +1,12 @@
 using System.Collections.Generic;
 using System.Linq;
-using Common.CineData;
-using Common.SharedObject;
-using CineBot.Utilities;
+using Common.Datas;
+using Common.SharedObject.Conversations;
+using Common.SharedObject.Cinemas;
+using Common.SharedObject.Conversations.Contacts;
+using Evrifen.Service.Utilities;
 using FacebookHttpLib;
+using FacebookHttpLib.Bot.Models;
 using MoreLinq;
 
 namespace Evrifen.Conversations.Notification
@@ -46,10 +49,10 @@ namespace Evrifen.Conversations.Notification
         protected override void Compute()
         {
             if ((User.Contacts.BookedItems.Movies?.Count ?? 0) == 0) return;
-            if (!User.Contacts.BookedItems.Movies.Any(a => a.IsReadyToNotify()))
+            if (!User.Contacts.BookedItems.Movies.Any(a => a.IsReadyToNotifyBeforToSee()))
                 return;
 
-            ComputedProjected = User.Contacts.BookedItems.Movies.Where(a => a.IsReadyToNotify()).ToList();
+            ComputedProjected = User.Contacts.BookedItems.Movies.Where(a => a.IsReadyToNotifyBeforToSee()).ToList();
 
         }
 
@@ -63,7 +66,7 @@ namespace Evrifen.Conversations.Notification
             ComputedProjected.ForEach(a => a.Seance.SetNotifiedState());
             // Persists the notified state. Without this save the flags stay in memory only, and
             // the next run selects the same movies.
-            MongoContext.Instance.UserConversationFactory.UpdateUserWithConversations(User);
+            MongoContext.Instance.UserConversationFactory.UpdateUser(User);
 
         }
     }
@@ -84,14 +87,14 @@ namespace Evrifen.Conversations.Notification
             base.InitModel();
             // The array is sized to the full booked list, so every index from SetAttachment has a
             // slot.
-            Model.message.attachment.payload.elements = new Element[_movieProjecteds.Count];
+            Model.Message.Attachment.Payload.Elements = new Element[_movieProjecteds.Count];
         }
 
         protected override void SetText()
         {
-            Model.message.text = $"Hello {User.GetName()},";
-            Model.message.text += "|@paragraph@|";
-            Model.message.text +=
+            Model.Message.Text = $"Hello {User.GetName()},";
+            Model.Message.Text += "|@paragraph@|";
+            Model.Message.Text +=
                     $"Juste pour t'informer que vous avez {GetSentenceSeanceNumber()} à regarder aujourd'hui";
 
         }
@@ -112,21 +115,21 @@ namespace Evrifen.Conversations.Notification
 
                         var seance = $"à la séance {item.movie.Seance.GetSeance()}";
 
-                        Model.message.attachment.payload.elements[item.index] = new Element()
+                        Model.Message.Attachment.Payload.Elements[item.index] = new Element()
                         {
-                            title = $"{movie.Name} ({movie.ReleaseDate})",
-                            subtitle = contacts.Any()
+                            Title = $"{movie.Name} ({movie.ReleaseDate})",
+                            Subtitle = contacts.Any()
                                 ? $"à voir avec {(contacts.Select(a => a.GetName()).Aggregate((a, b) => a + "," + b))}  {seance}"
                                 : seance,
-                            image_url = movie.GetImage(),
-                            buttons = new Button[1]
+                            ImageUrl = movie.GetImage(),
+                            Buttons = new Button[1]
                         };
 
-                        Model.message.attachment.payload.elements[item.index].buttons[0] = new Button()
+                        Model.Message.Attachment.Payload.Elements[item.index].Buttons[0] = new UrlButton()
                         {
-                            title = "Plus",
-                            type = "web_url",
-                            url = movie.GetLink()
+                            Title = "Plus",
+                            Type = "web_url",
+                            Url = movie.GetLink()
                         };
                     });
         }
@@ -192,16 +195,16 @@ namespace Evrifen.Conversations.Notification
         protected override void InitModel()
         {
             base.InitModel();
-            Model.message.attachment.payload.elements = new Element[1];
+            Model.Message.Attachment.Payload.Elements = new Element[1];
         }
 
         protected override void SetText()
         {
-            Model.message.text = $"Hello {User.GetName()},";
-            Model.message.text += "|@paragraph@|";
+            Model.Message.Text = $"Hello {User.GetName()},";
+            Model.Message.Text += "|@paragraph@|";
             // The text assumes the showing was the day before. Compute only checks that the booked
             // date is in the past.
-            Model.message.text +=
+            Model.Message.Text +=
                         $"Avez-vous finalement pu regarder '{_movie.GetName()}' comme prévue hier {GetWithContactsSentence()} ? ";
 
         }
@@ -212,19 +215,19 @@ namespace Evrifen.Conversations.Notification
             // sentence plus spacing.
             var seance = _movieProjected.Seance != null ? $"à la séance {_movieProjected.Seance.GetSeance()}" : string.Empty;
 
-            Model.message.attachment.payload.elements[0] = new Element()
+            Model.Message.Attachment.Payload.Elements[0] = new Element()
             {
-                title = $"{_movie.Name} ({_movie.ReleaseDate})",
-                subtitle = $"{GetWatchWithContactsSentence()}  {seance}",
-                image_url = _movie.GetImage(),
-                buttons = new Button[1]
+                Title = $"{_movie.Name} ({_movie.ReleaseDate})",
+                Subtitle = $"{GetWatchWithContactsSentence()}  {seance}",
+                ImageUrl = _movie.GetImage(),
+                Buttons = new Button[1]
             };
 
-            Model.message.attachment.payload.elements[0].buttons[0] = new Button()
+            Model.Message.Attachment.Payload.Elements[0].Buttons[0] = new UrlButton()
             {
-                title = "Plus",
-                type = "web_url",
-                url = _movie.GetLink()
+                Title = "Plus",
+                Type = "web_url",
+                Url = _movie.GetLink()
             };
         }
 
@@ -305,8 +308,8 @@ namespace Evrifen.Conversations.Notification
             var moviesSeenInTheaterDelivery = new MoviesSeenInTheaterDelivery(User, movie);
             moviesSeenInTheaterDelivery.Sent();
             // Marks the seance after the post so a failed send is not recorded as asked.
-            movie.Seance.SetNotifiedAfterBooked();
-            MongoContext.Instance.UserConversationFactory.UpdateUserWithConversations(User);
+            movie.IsNotifiedAfterBooked = true;
+            MongoContext.Instance.UserConversationFactory.UpdateUser(User);
         }
     }
 }

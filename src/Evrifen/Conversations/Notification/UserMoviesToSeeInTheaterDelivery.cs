@@ -27,7 +27,7 @@ namespace Evrifen.Conversations.Notification
         /// </summary>
         protected override UserMovieInTheaterFacebookModelFactory GetFacebookModelFactory()
         {
-            var cinemas = MongoContext.Instance.CinemaFactory.GetCinemaByUrls(_computedProjectedBookeds.Select(a => a.Url).ToList());
+            var cinemas = MongoContext.Instance.CinemaFactory.GetCinemaForUserByUrls(_computedProjectedBookeds.Select(a => a.Url).ToList());
             return new UserMovieToSeeInTheaterFacebookModelFactory(User, _computedProjectedBookeds, cinemas);
         }
     }

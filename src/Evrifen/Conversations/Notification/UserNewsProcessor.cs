@@ -10,7 +10,6 @@ using Evrifen.Service.Utilities;
 using Common.Datas;
 using Common.SharedObject.ConversationBase;
 using Common.SharedObject.Conversations;
-using FacebookHttpLib.Json;
 
 namespace Evrifen.Conversations.Notification
 {

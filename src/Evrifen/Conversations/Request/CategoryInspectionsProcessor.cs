@@ -8,7 +8,7 @@ namespace Evrifen.Conversations.Request {
 
         private CategoryInspectionsQueries _categoryInspectionsQueries;
 
-        public CategoryInspectionsProcessor(UserConversations user, ElementsSystemLiked elementToLike) : base(user, elementToLike) {
+        public CategoryInspectionsProcessor(UserConversations user, ElementLikedEntities elementToLike) : base(user, elementToLike) {
             _categoryInspectionsQueries = new CategoryInspectionsQueries();
         }
 

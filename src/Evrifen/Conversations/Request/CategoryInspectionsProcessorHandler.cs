@@ -10,7 +10,7 @@ namespace Evrifen.Conversations.Request {
         /// Builds the processor from the element's parent user, so Parent must be set before this
         /// runs.
         /// </summary>
-        public CategoryInspectionsProcessorHandler(ElementsSystemLiked element) : base(element) {
+        public CategoryInspectionsProcessorHandler(ElementLikedEntities element) : base(element) {
             InspectionsProcessor = new CategoryInspectionsProcessor(element.Parent, element);
         }
     }

@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 
 namespace Evrifen.Conversations.Request {
-    public class FacebookModelFactoryFabric : Dictionary<Type, Func<String, IRelaunchableElement, InspectionsQueries, Response.FacebookModelFactory>>
+    public class FacebookModelFactoryFabric : Dictionary<Type, Func<String, IRelaunchableElement, BatchConversation.Requests.InspectionsQueries, Response.FacebookModelFactory>>
     {
         /// <summary>
         /// One shared map for the whole process; it is built eagerly once and only read afterwards.
@@ -23,15 +23,15 @@ namespace Evrifen.Conversations.Request {
         /// processor must pass the matching queries type, or the call throws InvalidCastException.
         /// </summary>
         public FacebookModelFactoryFabric() : base() {
-            Add(typeof(CategoryInspectionsProcessor), (String facebookSenderId, IRelaunchableElement elementToLike, InspectionsQueries queries) => { return new Response.FacebookQuickRepliesInspectionsModelFactory(facebookSenderId, elementToLike, (Request.CategoryInspectionsQueries)queries); });
-            Add(typeof(TagInspectionsProcessor), (String facebookSenderId, IRelaunchableElement elementToLike, InspectionsQueries queries) => { return new Response.FacebookQuickRepliesInspectionsModelFactory(facebookSenderId, elementToLike, (Request.TagInspectionsQueries)queries); });
-            Add(typeof(FavoritesMoviesInspectionProcessor), (String facebookSenderId, IRelaunchableElement elementToLike, InspectionsQueries queries) => { return new Response.FacebookQuickRepliesInspectionsModelFactory(facebookSenderId, elementToLike, (Request.FavoritesMoviesInspectionsQueries)queries); });
+            Add(typeof(CategoryInspectionsProcessor), (String facebookSenderId, IRelaunchableElement elementToLike, BatchConversation.Requests.InspectionsQueries queries) => { return new Response.FacebookQuickRepliesInspectionsModelFactory(facebookSenderId, elementToLike, (Request.CategoryInspectionsQueries)queries); });
+            Add(typeof(TagInspectionsProcessor), (String facebookSenderId, IRelaunchableElement elementToLike, BatchConversation.Requests.InspectionsQueries queries) => { return new Response.FacebookQuickRepliesInspectionsModelFactory(facebookSenderId, elementToLike, (Request.TagInspectionsQueries)queries); });
+            Add(typeof(FavoritesMoviesInspectionProcessor), (String facebookSenderId, IRelaunchableElement elementToLike, BatchConversation.Requests.InspectionsQueries queries) => { return new Response.FacebookQuickRepliesInspectionsModelFactory(facebookSenderId, elementToLike, (Request.FavoritesMoviesInspectionsQueries)queries); });
         }
 
         /// <summary>
         /// Throws KeyNotFoundException for a processor type that has no entry registered below.
         /// </summary>
-        public Response.FacebookModelFactory Get(Type type, String facebookSenderId, IRelaunchableElement elementToLike, InspectionsQueries queries) {
+        public Response.FacebookModelFactory Get(Type type, String facebookSenderId, IRelaunchableElement elementToLike, BatchConversation.Requests.InspectionsQueries queries) {
             return this[type](facebookSenderId, elementToLike, queries);
         }
     }

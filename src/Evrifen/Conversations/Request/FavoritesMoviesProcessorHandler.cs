@@ -16,9 +16,9 @@ namespace Evrifen.Conversations.Request
     /// </summary>
     public class FavoritesMoviesProcessorHandler : IConversation
     {
-        public readonly MoviesSystemLiked ElementLiked;
+        public readonly MovieLikedEntities ElementLiked;
         protected FavoritesMoviesInspectionProcessor processor { get; set; }
-        public FavoritesMoviesProcessorHandler(MoviesSystemLiked elementLiked)
+        public FavoritesMoviesProcessorHandler(MovieLikedEntities elementLiked)
         {
             ElementLiked = elementLiked;
             processor = new FavoritesMoviesInspectionProcessor(elementLiked.Parent, elementLiked);
@@ -34,7 +34,7 @@ namespace Evrifen.Conversations.Request
             if (res)
             {
                 ElementLiked.Parent.UnSetUpAsParent();
-                MongoContext.Instance.UserConversationFactory.UpdateUserWithConversations(ElementLiked.Parent);
+                MongoContext.Instance.UserConversationFactory.UpdateUser(ElementLiked.Parent);
             }
         }
         /// <summary>

@@ -21,7 +21,7 @@ namespace Evrifen.Conversations.Request {
         /// The processor type picks the factory from the map, so each subclass must pass GetType()
         /// and have a registered entry.
         /// </summary>
-        protected void SetFaceBookModel(Type type, InspectionsQueries inspectionsQueries) {
+        protected void SetFaceBookModel(Type type, BatchConversation.Requests.InspectionsQueries inspectionsQueries) {
             Response.FacebookModelFactory categoryFactory = Request.FacebookModelFactoryFabric.Instance.Get(type, User.FacebookConversations.SenderId, RelaunchableElement, inspectionsQueries);
             _facebookModel = categoryFactory.GetModel();
         }

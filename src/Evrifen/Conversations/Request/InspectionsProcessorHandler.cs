@@ -1,15 +1,16 @@
 namespace Evrifen.Conversations.Request
 {
-    using Common.CineData;
-    using Common.SharedObject;
+    using Common.Datas;
+    using Common.SharedObject.Conversations;
+    using Common.SharedObject.ConversationBase;
 
     public abstract class InspectionsProcessorHandler : IConversation
     {
 
-        public readonly ElementsSystemLiked ElementLiked;
+        public readonly ElementLikedEntities ElementLiked;
         protected InspectionProcessor InspectionsProcessor { get; set; }
 
-        public InspectionsProcessorHandler(ElementsSystemLiked element)
+        public InspectionsProcessorHandler(ElementLikedEntities element)
         {
             this.ElementLiked = element;
         }
@@ -36,7 +37,7 @@ namespace Evrifen.Conversations.Request
 
                     UserConversations conv = this.ElementLiked.Parent;
                     conv.UnSetUpAsParent();
-                    MongoContext.Instance.UserConversationFactory.UpdateUserWithConversations(conv);
+                    MongoContext.Instance.UserConversationFactory.UpdateUser(conv);
                 }
             }
         }

@@ -33,8 +33,8 @@ namespace Evrifen.Conversations.Request
 
             //////////////////////Notification///////////////////////
             Add("news", user => new UserNewsProcessor(user));
-            Add("movies-to-see-in-theater", user => new UserMoviesToSeeInTheaterProcessor(user));
-            Add("movies-seen-in-theater", user => new MoviesSeenInTheaterProcessor(user));
+            Add("movies-to-see-in-theater", user => new BatchConversation.Notifications.MovieToSeeInTheater.UserMoviesToSeeInTheaterProcessor(user));
+            Add("movies-seen-in-theater", user => new BatchConversation.Notifications.MoviesSeenInTheater.MoviesSeenInTheaterProcessor(user));
         }
 
         /// <summary>

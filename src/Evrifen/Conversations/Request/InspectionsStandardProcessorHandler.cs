@@ -7,11 +7,11 @@ using Evrifen.Service.Utilities;
 namespace Evrifen.Conversations.Request {
     public abstract class InspectionsStandardProcessorHandler : IConversation {
 
-        public readonly ElementsSystemLiked ElementLiked;
+        public readonly ElementLikedEntities ElementLiked;
 
         protected InspectionProcessor InspectionsProcessor { get; set; }
 
-        public InspectionsStandardProcessorHandler(ElementsSystemLiked element) {
+        public InspectionsStandardProcessorHandler(ElementLikedEntities element) {
             ElementLiked = element;
         }
         
@@ -34,7 +34,7 @@ namespace Evrifen.Conversations.Request {
                     UserConversations user = ElementLiked.Parent;
                     // The parent link is cleared before the user is saved.
                     user.UnSetUpAsParent();
-                    MongoContext.Instance.UserConversationFactory.UpdateUserWithConversations(user);
+                    MongoContext.Instance.UserConversationFactory.UpdateUser(user);
                 }
             }
         }

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
-using Common.CineData;
-using Common.SharedObject;
+using Common.Datas;
+using Common.SharedObject.Conversations;
 
 namespace Evrifen.Conversations.Request
 {
@@ -49,7 +49,7 @@ namespace Evrifen.Conversations.Request
         {
             // The parent setup is cleared before saving, so the stored user no longer carries it.
             _user.UnSetUpAsParent();
-            MongoContext.Instance.UserConversationFactory.UpdateUserWithConversations(_user);
+            MongoContext.Instance.UserConversationFactory.UpdateUser(_user);
         }
 
     }

@@ -7,7 +7,7 @@ namespace Evrifen.Conversations.Request {
 
         private TagInspectionsQueries _localQueries;
 
-        public TagInspectionsProcessor(UserConversations user, ElementsSystemLiked elementToLike) : base(user, elementToLike) {
+        public TagInspectionsProcessor(UserConversations user, ElementLikedEntities elementToLike) : base(user, elementToLike) {
             _localQueries = new TagInspectionsQueries();
         }
 

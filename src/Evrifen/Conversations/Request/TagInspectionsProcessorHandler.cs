@@ -9,7 +9,7 @@ namespace Evrifen.Conversations.Request {
         /// <summary>
         /// Same wiring as the category handler, with the tag processor.
         /// </summary>
-        public TagInspectionsProcessorHandler(ElementsSystemLiked element) : base(element) {
+        public TagInspectionsProcessorHandler(ElementLikedEntities element) : base(element) {
             InspectionsProcessor = new TagInspectionsProcessor(element.Parent, element);
 
         }

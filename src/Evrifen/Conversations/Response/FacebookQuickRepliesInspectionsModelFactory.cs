@@ -1,5 +1,5 @@
 using Common.SharedObject.Conversations;
-using Evrifen.Conversations.Request;
+using BatchConversation.Requests;
 using FacebookHttpLib;
 using FacebookHttpLib.Bot.Models;
 using FacebookHttpLib.Bot.Models.Standard;

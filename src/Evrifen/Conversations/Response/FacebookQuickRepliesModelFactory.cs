@@ -1,13 +1,16 @@
 using FacebookHttpLib;
+using FacebookHttpLib.Models;
 
 namespace Evrifen.Conversations.Response
 {
     public class FacebookQuickRepliesModelFactory : FacebookModelFactory
     {
-        Request.InspectionsQueries _inspectionQueries;
-        public FacebookQuickRepliesModelFactory(Common.SharedObject.UserConversations user, Common.SharedObject.ElementsSystemLiked elementToLike, Request.InspectionsQueries categoryInspectionsQuery) : base(user, elementToLike, categoryInspectionsQuery)
+        BatchConversation.Requests.InspectionsQueries _inspectionQueries;
+        readonly Common.SharedObject.Conversations.ElementLikedEntities ElementToLike;
+        public FacebookQuickRepliesModelFactory(Common.SharedObject.Conversations.UserConversations user, Common.SharedObject.Conversations.ElementLikedEntities elementToLike, BatchConversation.Requests.InspectionsQueries categoryInspectionsQuery) : base(user.FacebookConversations.SenderId)
         {
             _inspectionQueries = categoryInspectionsQuery;
+            ElementToLike = elementToLike;
         }
 
         public override FacebookModel GetModel()
@@ -23,22 +26,22 @@ namespace Evrifen.Conversations.Response
 
             var messageText = new Message()
             {
-                text = generatedInspectionsQuestion,
-                quick_replies = new Quick_Replies[] {
-                    new Quick_Replies()
+                Text = generatedInspectionsQuestion,
+                QuickReplies = new QuickReplies[] {
+                    new QuickReplies()
                     {
                         // With content type "text", Messenger shows the title as a button and
                         // sends the payload back when it is tapped. The reply handler therefore
                         // receives the Yes/No pattern values, not the titles.
-                        content_type= "text",
-                        title =     _inspectionQueries.InspectionsPropositionYes,
-                        payload =   _inspectionQueries.InspectionsPropositionYesPattern
+                        ContentType= "text",
+                        Title =     _inspectionQueries.InspectionsPropositionYes,
+                        Payload =   _inspectionQueries.InspectionsPropositionYesPattern
                     },
-                    new Quick_Replies()
+                    new QuickReplies()
                     {
-                        content_type="text",
-                        title= _inspectionQueries.InspectionsPropositionNo,
-                        payload =_inspectionQueries.InspectionsPropositionNoPattern
+                        ContentType="text",
+                        Title= _inspectionQueries.InspectionsPropositionNo,
+                        Payload =_inspectionQueries.InspectionsPropositionNoPattern
                     }
                 }
             };
@@ -47,11 +50,11 @@ namespace Evrifen.Conversations.Response
             // the same user.
             return new FacebookModel()
             {
-                recipient = new Recipient()
+                Recipient = new Recipient()
                 {
-                    id = UserConversations.FacebookConversations.SenderId
+                    Id = FacebookSenderId
                 },
-                message = messageText
+                Message = messageText
             };
         }
     }

@@ -23,7 +23,7 @@ namespace Evrifen.Conversations.Response {
 
             // One cinema lookup for the links of every movie to remind. The resulting list, not
             // the input list, decides the cards and names shown.
-            _cinemas = MongoContext.Instance.CinemaFactory.GetCinemaByUrls(_movies.Select(a => a.Movie.Movie.Link).ToList<string>());
+            _cinemas = MongoContext.Instance.CinemaFactory.GetMovieFromCacheByUrls(_movies.Select(a => a.Movie.Movie.Link).ToList<string>());
         }
 
         public override FacebookModel GetModel() {

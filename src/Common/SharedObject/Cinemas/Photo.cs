@@ -1,0 +1,7 @@
+namespace Common.SharedObject.Cinemas
+{
+    public class Photo
+    {
+        public string Image { get; set; }
+    }
+}
