@@ -23,11 +23,11 @@ namespace BatchConversation.Notifications.News
         }
 
         /// <summary>
-        /// Always false, so anything that runs only ready conversations never picks this one.
+        /// Always true: the news go out without any precondition.
         /// </summary>
         public bool IsReady()
         {
-            return false;
+            return true;
         }
     }
 }
