@@ -1,6 +1,6 @@
 // Stand-in for a MongoDB server, for running the batch where none can be had. It answers on
 // 127.0.0.1 only the part of the wire protocol that the program's MongoDB.Driver sends (handshake,
-// find, insert, update by replacement, delete, drop) and keeps the data in memory. Anything else
+// find, insert, update by replacement, drop) and keeps the data in memory. Anything else
 // answers ok:0, so that a gap fails loudly.
 using System;
 using System.Collections.Generic;
@@ -184,14 +184,6 @@ namespace StandIns
                         return new BsonDocument { { "n", inserted.Count }, { "ok", 1 } };
                     case "update":
                         return Update(command);
-                    case "delete":
-                        var deleted = 0;
-                        foreach (var delete in command["deletes"].AsBsonArray.Select(a => a.AsBsonDocument))
-                        {
-                            var matching = Collection(command).Where(a => Matches(a, delete["q"].AsBsonDocument)).ToList();
-                            matching.Take(delete["limit"].ToInt32() == 1 ? 1 : matching.Count).ToList().ForEach(a => { Collection(command).Remove(a); deleted++; });
-                        }
-                        return new BsonDocument { { "n", deleted }, { "ok", 1 } };
                     case "drop":
                         _collections.Remove(command["drop"].AsString);
                         return new BsonDocument("ok", 1);
