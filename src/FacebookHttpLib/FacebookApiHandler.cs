@@ -20,7 +20,7 @@ namespace FacebookHttpLib
         };
 
         /// <summary>
-        /// The exchange is over when this returns, since the callers don't await it. The result is
+        /// The exchange is over when this returns, since some callers don't await it. The result is
         /// true on a 2xx answer and false on any failure.
         /// </summary>
         public Task<bool> PostRequest(FacebookModel model)

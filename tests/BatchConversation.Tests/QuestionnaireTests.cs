@@ -79,7 +79,9 @@ namespace BatchConversation.Tests
         {
             var closed = User("u2", "1002");
             closed.Movies.IsClosed = true;
-            _standIns.Store(new[] { User("u1", "1001"), closed });
+            var noMovieData = User("u3", "1003");
+            noMovieData.Movies = null;
+            _standIns.Store(new[] { noMovieData, User("u1", "1001"), closed });
 
             _standIns.Run("batch", "favorites-movies");
 
@@ -87,6 +89,17 @@ namespace BatchConversation.Tests
             Assert.Equal("1001", (string)_standIns.Posts()[0]["recipient"]["id"]);
             Assert.True(_standIns.Saved("u1"));
             Assert.False(_standIns.Saved("u2"));
+            Assert.False(_standIns.Saved("u3"));
+        }
+
+        [Fact]
+        public void WhenTheSendApiCantBeReachedTheUserIsNotMarkedAsked()
+        {
+            _standIns.Store(new[] { User("u1", "1001") });
+
+            _standIns.RunWith(_standIns.MongoUrl, $"http://127.0.0.1:{StandInsFixture.FreePort()}/me/messages", "batch", "category-investigations");
+
+            Assert.False(_standIns.Saved("u1"));
         }
     }
 }

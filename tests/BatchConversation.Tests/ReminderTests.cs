@@ -72,6 +72,25 @@ namespace BatchConversation.Tests
         }
 
         [Fact]
+        public void MoviesWithNoCinemaFoundOrNoPhotoAreStillReminded()
+        {
+            var notFound = StandInsFixture.NewUser("u1", "Alice", "1001");
+            notFound.Movies.Elements = new List<MovieLiked> { Liked("http://m/inconnu", DateTime.Today.AddHours(20)) };
+            var noPhoto = StandInsFixture.NewUser("u2", "Bruno", "1002");
+            noPhoto.Movies.Elements = new List<MovieLiked> { Liked("http://m/leon", DateTime.Today.AddHours(21)) };
+            _standIns.Store(new[] { notFound, noPhoto }, new[] { new Cinema { Name = "Léon", Link = "http://m/leon", Photos = new List<Photo>() } });
+
+            _standIns.Run("batch", "reminder");
+
+            Assert.Empty(_standIns.PostTo("1001")["message"]["attachment"]["payload"]["elements"]);
+            var card = _standIns.PostTo("1002")["message"]["attachment"]["payload"]["elements"].Single();
+            Assert.Equal("Léon", (string)card["title"]);
+            Assert.Null(card["image_url"]);
+            Assert.Equal(new[] { true }, Suggested("u1"));
+            Assert.Equal(new[] { true }, Suggested("u2"));
+        }
+
+        [Fact]
         public void WhenTheSendApiCantBeReachedTheMoviesStayUnsuggestedAndTheUserIsSaved()
         {
             StoreUserWithTwoMoviesDue();

@@ -59,12 +59,13 @@ namespace BatchConversation.Tests
                     Booking("http://m/bleu", DateTime.Today.AddHours(22), "Le Rex", "u2", "u3"),
                     Booking("http://m/amelie", DateTime.Today.AddDays(1).AddHours(20), "Le Rex", "u2")),
                 User("u2", "Bruno", "1002", Booking("http://m/bleu", DateTime.Today.AddHours(18), "Le Rex")),
-                User("u3", "Chloé", "1003")
+                User("u3", "Chloé", "1003", Booking("http://m/inconnu", DateTime.Today.AddHours(19), "Le Rex"), Booking("http://m/bleu", DateTime.Today.AddHours(21), "Le Rex"))
             }, Cinemas);
 
             _standIns.Run("batch", "movies-to-see-in-theater");
 
-            Assert.Equal(2, _standIns.Posts().Count);
+            Assert.Equal(3, _standIns.Posts().Count);
+            Assert.Equal(new[] { $"Le Grand Bleu ({BleuRelease.ToShortDateString()} à 21:00 )" }, _standIns.PostTo("1003")["message"]["attachment"]["payload"]["elements"].Select(a => (string)a["title"]));
             var message = _standIns.PostTo("1001")["message"];
             Assert.Equal("Hello Alice,|@paragraph@|Juste pour t'informer que vous avez  2 séances  à regarder aujourd'hui", (string)message["text"]);
             var cards = message["attachment"]["payload"]["elements"];
@@ -80,7 +81,7 @@ namespace BatchConversation.Tests
 
             _standIns.Run("batch", "movies-to-see-in-theater");
 
-            Assert.Equal(2, _standIns.Posts().Count);
+            Assert.Equal(3, _standIns.Posts().Count);
         }
 
         [Fact]
@@ -114,6 +115,23 @@ namespace BatchConversation.Tests
             var date = longAgo.ToString("dddd, dd MMMM yyyy", new CultureInfo("fr-FR"));
             Assert.Equal($"Hey Alice,|@paragraph@|Avez-vous finalement pu regarder 'Le Grand Bleu' comme prévue {date}  ? ", (string)_standIns.Posts()[1]["message"]["text"]);
             Assert.Equal(new[] { true, true, false }, Stored("u1", a => a["IsNotifiedAfterBooked"].AsBoolean));
+        }
+
+        [Fact]
+        public void APastSeanceThatCantBeAskedAboutStaysToAsk()
+        {
+            _standIns.Store(new[] { User("u1", "Alice", "1001", Booking("http://m/amelie", DateTime.Now.AddDays(-1), "Cinéma Lumière")) }, Cinemas);
+
+            _standIns.RunWith(_standIns.MongoUrl, $"http://127.0.0.1:{StandInsFixture.FreePort()}/me/messages", "batch", "movies-seen-in-theater");
+
+            Assert.False(_standIns.Saved("u1"));
+
+            _standIns.Store(new[] { User("u1", "Alice", "1001", Booking("http://m/inconnu", DateTime.Now.AddDays(-1), "Le Rex")) }, Cinemas);
+
+            var output = _standIns.Run("batch", "movies-seen-in-theater");
+
+            Assert.Contains("NullReferenceException", output.Split('\n').Single(a => a.Contains("status='ERROR'")));
+            Assert.False(_standIns.Saved("u1"));
         }
 
         [Fact]

@@ -59,7 +59,7 @@ namespace BatchConversation.FacebookModelFactories
                     {
                         Title = item.cinema.Name,
                         Subtitle = item.cinema.GetTagChainNames(),
-                        ImageUrl = Utility.IsNullOrEmpty(item.cinema.Photo) ? item.cinema.Photos[0].Image : item.cinema.Photo,
+                        ImageUrl = item.cinema.GetImage(),
                         Buttons = new[]{
                             new PayLoadButton
                             {
@@ -81,10 +81,10 @@ namespace BatchConversation.FacebookModelFactories
             // Fixed at 4 to match the four actions returned by GetActions.
             model.Message.QuickReplies = new QuickReplies[4];
 
-            // Links are joined with "||", for example "a||b||c". This join needs at least one
-            // cinema. The joined string goes into every answer payload, so one answer covers all
-            // listed items.
-            var urls = _cinemas.Select(a => a.Link).Aggregate((a, b) => a + "||" + b);
+            // Links are joined with "||", for example "a||b||c", and none gives an empty string.
+            // The joined string goes into every answer payload, so one answer covers all listed
+            // items.
+            var urls = string.Join("||", _cinemas.Select(a => a.Link));
 
             GetActions(urls)
             .Select((a, i) => new { action = a, index = i })

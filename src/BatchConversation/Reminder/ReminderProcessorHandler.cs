@@ -4,12 +4,15 @@ using BatchConversation.Requests.Handler;
 using Common.Datas;
 using Common.SharedObject.Conversations;
 using Evrifen.Conversations.Request;
+using Evrifen.Teamcity.Loggers;
+using NLog;
 
 namespace BatchConversation.Reminder
 {
     public class ReminderProcessorHandler:BatchConversation.Requests.Handler.IConversation
     {
 
+        private static readonly IProviderLogger Logger = new TeamcityLogger(LogManager.GetCurrentClassLogger());
         private readonly UserConversations _user;
 
         public ReminderProcessorHandler(UserConversations user)
@@ -32,9 +35,8 @@ namespace BatchConversation.Reminder
             }
             catch (Exception e)
             {
-                // Failures overwrite a single local file instead of reaching the logger, and only
-                // the last error is kept.
-                File.WriteAllText("D:\\error.txt", e.ToString());
+                // Failures are logged, and the batch goes on with the next user.
+                Logger.Error(e.ToString());
             }
         }
 

@@ -8,7 +8,7 @@ using FacebookHttpLib.Models;
 namespace BatchConversation.Requests
 {
     /// <summary>
-    /// Base for questionnaire senders. PushProposition returns true when a message was sent off,
+    /// Base for questionnaire senders. PushProposition returns true when a message was delivered,
     /// and the caller then saves the user.
     /// </summary>
     public abstract class InspectionProcessor
@@ -35,14 +35,13 @@ namespace BatchConversation.Requests
         }
 
         /// <summary>
-        /// async void returns before the post completes, and its exceptions cannot be caught by
-        /// callers. PushProposition therefore reports true without knowing whether delivery
-        /// succeeded.
+        /// Returns once the post has completed, true when it was delivered, so PushProposition
+        /// reports the delivery.
         /// </summary>
-        protected async void PostToFacebook()
+        protected bool PostToFacebook()
         {
             var facebookApiHandler = new FacebookApiHandler();
-            await facebookApiHandler.PostRequest(FacebookModel);
+            return facebookApiHandler.PostRequest(FacebookModel).Result;
         }
     }
 }

@@ -15,14 +15,14 @@ namespace BatchConversation.Notifications.MovieInTheater
         }
 
         /// <summary>
-        /// Being async void, this returns to the caller before the post has finished. The caller
-        /// cannot await the request or observe its outcome.
+        /// Returns once the post has finished, true when it was delivered. A failure to build the
+        /// message is thrown to the caller.
         /// </summary>
-        public virtual async void Sent()
+        public virtual bool Sent()
         {
             var modelFactory = GetFacebookModelFactory();
             var facebookApiHandler = new FacebookApiHandler();
-            await facebookApiHandler.PostRequest(modelFactory.GetModel());
+            return facebookApiHandler.PostRequest(modelFactory.GetModel()).Result;
         }
     }
 }

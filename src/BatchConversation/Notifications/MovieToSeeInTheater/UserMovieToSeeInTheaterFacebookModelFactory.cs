@@ -52,8 +52,8 @@ namespace BatchConversation.Notifications.MovieToSeeInTheater
                 var users = MongoContext.Instance.UserConversationFactory.GetUsersAsContact(item.movie.Contacts);
                 // SingleOrDefault throws if two loaded cinemas share the same link.
                 var movie = _movies.SingleOrDefault(a => (a as Data).GetLink() == item.movie.Url);
-                // When no cinema matches or the seance is null the slot stays null, so the
-                // elements array can hold gaps.
+                // When no cinema matches or the seance is null the slot stays null; the gaps are
+                // dropped once every booking is done.
                 if (movie == null)
                     return;
                 if (item.movie.Seance == null)
@@ -74,6 +74,7 @@ namespace BatchConversation.Notifications.MovieToSeeInTheater
                     Url = movie.GetLink()
                 };
             });
+            Model.Message.Attachment.Payload.Elements = Model.Message.Attachment.Payload.Elements.Where(a => a != null).ToArray();
 
         }
 

@@ -29,10 +29,11 @@ namespace BatchConversation.Notifications.MovieToSeeInTheater
         public override void Execute()
         {
             var movie = new UserMoviesToSeeInTheaterDelivery(User,ComputedProjected);
-            movie.Sent();
+            if (!movie.Sent())
+                return;
 
             // Every sent seance is marked notified, then the user is saved, so a run that throws
-            // during sending saves nothing and retries the same list.
+            // or fails during sending saves nothing and retries the same list.
             ComputedProjected.ForEach(a => a.Seance.SetNotifiedState());
             Common.Datas.MongoContext.Instance.UserConversationFactory.UpdateUser(User);
         }

@@ -45,9 +45,9 @@ namespace BatchConversation.Notifications.MoviesSeenInTheater
         }
         private string GetSeanceDate()
         {
-            // "hier" is used for any showing up to 2 whole days ago. For example, a showing 47
-            // hours back gives 1 day, so it reads "hier". Older showings get a full French date.
-            return (DateTime.Now - _movieProjected.Time).Days <= 2 ? "hier" : _movieProjected.Time.ToString("dddd, dd MMMM yyyy", new System.Globalization.CultureInfo("fr-FR"));
+            // "hier" is used for a showing dated yesterday (or earlier today). Older showings get a
+            // full French date.
+            return (DateTime.Today - _movieProjected.Time.Date).Days <= 1 ? "hier" : _movieProjected.Time.ToString("dddd, dd MMMM yyyy", new System.Globalization.CultureInfo("fr-FR"));
         }
 
         protected override void SetAttachment()

@@ -32,10 +32,11 @@ namespace BatchConversation.Notifications.MoviesSeenInTheater
                 return;
 
             var delivery = new MoviesSeenInTheaterDelivery(User, movie);
-            delivery.Sent();
+            if (!delivery.Sent())
+                return;
 
-            // The flag is set only after Sent returns, then the whole user is saved, so a throwing
-            // send leaves the film eligible again.
+            // The flag is set only after Sent delivered, then the whole user is saved, so a
+            // throwing or failed send leaves the film eligible again.
             movie.IsNotifiedAfterBooked = true;
             Common.Datas.MongoContext.Instance.UserConversationFactory.UpdateUser(User);
         }

@@ -14,14 +14,13 @@ namespace BatchConversation.Requests.Category
             _categoryInspectionsQueries = new CategoryInspectionsQueries();
         }
         /// <summary>
-        /// Always sends and returns true. Unlike the tag questionnaire, there is no precondition
-        /// here.
+        /// Always sends and returns whether the message was delivered. Unlike the tag
+        /// questionnaire, there is no precondition here.
         /// </summary>
         public override bool PushProposition()
         {
             SetFaceBookModel(GetType(),_categoryInspectionsQueries);
-            PostToFacebook();
-            return true;
+            return PostToFacebook();
         }
     }
 }

@@ -20,8 +20,7 @@ namespace BatchConversation.Requests.Favorites
                 return false;
 
             SetFaceBookModel(GetType(),_localQueries);
-            PostToFacebook();
-            return true;
+            return PostToFacebook();
         }
     }
 }

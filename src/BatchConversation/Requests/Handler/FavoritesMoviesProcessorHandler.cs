@@ -12,7 +12,7 @@ namespace BatchConversation.Requests.Handler
         public FavoritesMoviesProcessorHandler(MovieLikedEntities elementLiked)
         {
             ElementLiked = elementLiked;
-            Processor = new FavoritesMoviesInspectionProcessor(elementLiked.Parent, elementLiked);
+            Processor = new FavoritesMoviesInspectionProcessor(elementLiked?.Parent, elementLiked);
         }
 
         public void Execute()
@@ -27,7 +27,7 @@ namespace BatchConversation.Requests.Handler
 
         public bool IsReady()
         {
-            return ElementLiked.Parent != null;
+            return ElementLiked?.Parent != null;
         }
     }
 }

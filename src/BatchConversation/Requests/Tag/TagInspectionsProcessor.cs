@@ -19,8 +19,7 @@ namespace BatchConversation.Requests.Tag
            if (User.CategoriesLikedIsComplete())
             {
                 SetFaceBookModel(GetType(), _localQueries);
-                PostToFacebook();
-                return true;
+                return PostToFacebook();
             }
            else
                 return false;

@@ -35,7 +35,7 @@ namespace Common.SharedObject.Conversations
         {
             CategoriesLikedForMovies.Parent = this;
             TagsLikedForMovies.Parent = this;
-            Movies.Parent = this;
+            if (Movies != null) Movies.Parent = this;
         }
 
         public void UnSetUpAsParent()
