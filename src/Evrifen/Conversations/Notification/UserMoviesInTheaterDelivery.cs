@@ -26,13 +26,13 @@ namespace Evrifen.Conversations.Notification
 
         protected abstract UserMovieInTheaterFacebookModelFactory GetFacebookModelFactory();
 
-        public virtual void Sent()
+        public virtual bool Sent()
         {
             var factory = GetFacebookModelFactory();
             // Each call builds a fresh handler and posts exactly one message built by the
-            // subclass's factory.
+            // subclass's factory, and returns whether it was delivered.
             var handler = new FacebookApiHandler();
-            handler.PostRequest(factory.GetModel());
+            return handler.PostRequest(factory.GetModel()).Result;
         }
     }
 
@@ -59,10 +59,10 @@ namespace Evrifen.Conversations.Notification
         public override void Execute()
         {
             var moviesSeenInTheaterDelivery = new UserMoviesToSeeInTheaterDelivery(User, ComputedProjected);
-            moviesSeenInTheaterDelivery.Sent();
+            if (!moviesSeenInTheaterDelivery.Sent()) return;
 
-            // Seances are marked notified only after the post. A repeat run before this point
-            // would send the same reminder again.
+            // Seances are marked notified only after the post delivered. A repeat run before this
+            // point would send the same reminder again.
             ComputedProjected.ForEach(a => a.Seance.SetNotifiedState());
             // Persists the notified state. Without this save the flags stay in memory only, and
             // the next run selects the same movies.
@@ -109,7 +109,7 @@ namespace Evrifen.Conversations.Notification
                         // are not tolerated here.
                         var movie = _movies.SingleOrDefault(a => a.GetLink() == item.movie.Url);
                         // A movie with no matching cinema, or with no seance, leaves its element
-                        // null. The elements array can therefore hold gaps.
+                        // null. The gaps are dropped once every booking is done.
                         if (movie == null) return;
                         if (item.movie.Seance == null) return;
 
@@ -132,6 +132,7 @@ namespace Evrifen.Conversations.Notification
                             Url = movie.GetLink()
                         };
                     });
+            Model.Message.Attachment.Payload.Elements = Model.Message.Attachment.Payload.Elements.Where(a => a != null).ToArray();
         }
 
         private string GetSentenceSeanceNumber()
@@ -286,16 +287,16 @@ namespace Evrifen.Conversations.Notification
         }
 
         /// <summary>
-        /// Selects every past booking that has a seance. Execute still sends only the first one per
-        /// run.
+        /// Selects every past booking that has a seance and was not asked about yet. Execute still
+        /// sends only the first one per run.
         /// </summary>
         protected override void Compute()
         {
             if ((User.Contacts.BookedItems.Movies?.Count ?? 0) == 0) return;
-            if (!User.Contacts.BookedItems.Movies.Any(a => a.Seance != null && a.BookedDateIsPast()))
+            if (!User.Contacts.BookedItems.Movies.Any(a => a.Seance != null && a.ReadyToNotifyAfterTimeBooked()))
                 return;
 
-            ComputedProjected = User.Contacts.BookedItems.Movies.Where(a => a.Seance != null && a.BookedDateIsPast()).ToList();
+            ComputedProjected = User.Contacts.BookedItems.Movies.Where(a => a.Seance != null && a.ReadyToNotifyAfterTimeBooked()).ToList();
             
         }
 
@@ -306,7 +307,7 @@ namespace Evrifen.Conversations.Notification
             var movie = ComputedProjected.FirstOrDefault();
             if (movie == null) return;
             var moviesSeenInTheaterDelivery = new MoviesSeenInTheaterDelivery(User, movie);
-            moviesSeenInTheaterDelivery.Sent();
+            if (!moviesSeenInTheaterDelivery.Sent()) return;
             // Marks the seance after the post so a failed send is not recorded as asked.
             movie.IsNotifiedAfterBooked = true;
             MongoContext.Instance.UserConversationFactory.UpdateUser(User);

@@ -13,14 +13,12 @@ namespace Evrifen.Conversations.Request {
         }
 
         /// <summary>
-        /// Always reports success once the post has been made, so the handler always marks the
-        /// element as asked and saves the user.
+        /// Reports whether the post was delivered, so the handler marks the element as asked and
+        /// saves the user only then.
         /// </summary>
         public override bool PushProposition() {
             SetFaceBookModel(GetType(), _categoryInspectionsQueries);
-            PostToFacebook();
-
-            return true;
+            return PostToFacebook();
         }
     }
 }

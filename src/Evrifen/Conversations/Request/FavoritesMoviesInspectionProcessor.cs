@@ -11,14 +11,13 @@ namespace Evrifen.Conversations.Request {
         }
 
         /// <summary>
-        /// Posts only when the user has movies and the favourites question is still open; returning
-        /// false leaves the element unchanged.
+        /// Posts only when the user has movies and the favourites question is still open, and
+        /// returns whether the post was delivered; returning false leaves the element unchanged.
         /// </summary>
         public override bool PushProposition() {
             if (User.Movies != null && !User.Movies.FavoritesMoviesQuestionIsClosed()) {
                 SetFaceBookModel(GetType(), _localQueries);
-                PostToFacebook();
-                return true;
+                return PostToFacebook();
             }
 
             return false;

@@ -28,11 +28,11 @@ namespace Evrifen.Conversations.Request {
 
         /// <summary>
         /// A new API handler is created on every post; SetFaceBookModel must run first, or a null
-        /// model is posted.
+        /// model is posted. Returns once the post has completed, true when it was delivered.
         /// </summary>
-        protected void PostToFacebook() {
+        protected bool PostToFacebook() {
             FacebookApiHandler manager = new FacebookApiHandler();
-            manager.PostRequest(_facebookModel);
+            return manager.PostRequest(_facebookModel).Result;
         }
     }
 }

@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using Common.Datas;
 using Common.SharedObject.Conversations;
+using Evrifen.Teamcity.Loggers;
+using NLog;
 
 namespace Evrifen.Conversations.Request
 {
@@ -10,6 +12,7 @@ namespace Evrifen.Conversations.Request
     /// </summary>
     public class ReminderProcessorHandler : IConversation
     {
+        private static readonly IProviderLogger Logger = new TeamcityLogger(LogManager.GetCurrentClassLogger());
         private UserConversations _user;
 
         public ReminderProcessorHandler(UserConversations user)
@@ -35,9 +38,8 @@ namespace Evrifen.Conversations.Request
 
             catch (Exception ex)
             {
-                // Any failure, including one in UpdateData, is written to a file. Each write
-                // overwrites the previous error.
-                File.WriteAllText(@"D:\error.txt",ex.ToString());
+                // Any failure, including one in UpdateData, is logged.
+                Logger.Error(ex.ToString());
             }
         }
 

@@ -16,8 +16,7 @@ namespace Evrifen.Conversations.Request {
             // otherwise nothing is posted.
             if (User.CategoriesLikedIsComplete()) {
                 SetFaceBookModel(GetType(), _localQueries);
-                PostToFacebook();
-                return true;
+                return PostToFacebook();
             }
 
             return false;

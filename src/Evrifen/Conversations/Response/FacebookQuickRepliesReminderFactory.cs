@@ -45,7 +45,7 @@ namespace Evrifen.Conversations.Response {
                 model.Message.Attachment.Payload.Elements[item.index] = new Element() {
                     Title = item.cinema.Name,
                     Subtitle = item.cinema.GetTagChainNames(),
-                    ImageUrl = item.cinema.Photo.IsNullOrEmpty() ? item.cinema.Photos.ToList()[0].Image : item.cinema.Photo,
+                    ImageUrl = item.cinema.GetImage(),
                     Buttons = new PayLoadButton[] {
                         new PayLoadButton() { Title = "VOD", Type = "postback", Payload = "DEVELOPER_DEFINED_PAYLOAD"},
                         new PayLoadButton() { Title = "Plus", Type = "postback", Payload = "DEVELOPER_DEFINED_PAYLOAD"}
@@ -58,9 +58,8 @@ namespace Evrifen.Conversations.Response {
             model.Message.QuickReplies = new QuickReplies[4];
 
             // All cinema links joined with "||" are appended to every payload, e.g. links a and b
-            // give "...yes_to_watch_a||b". Aggregate throws on an empty list, so at least one
-            // cinema must be found.
-            GetActions(_cinemas.Select(a => a.Link).Aggregate((a, b) => a + "||" + b)).Select((a, i) => new { action = a, index = i }).ForEach(item => {
+            // give "...yes_to_watch_a||b", and no cinema found gives an empty string.
+            GetActions(string.Join("||", _cinemas.Select(a => a.Link))).Select((a, i) => new { action = a, index = i }).ForEach(item => {
                 model.Message.QuickReplies[item.index] = new QuickReplies() { ContentType = "text", Title = item.action.Text, Payload = item.action.Pattern, ImageUrl = item.action.Image };
             });
 
@@ -88,10 +87,9 @@ namespace Evrifen.Conversations.Response {
                 if (_cinemas.Count <= 1) {
                     return cinema.GetName();
                 } else {
-                    // Lists every name but the last, quoting them in pairs as the aggregate folds,
-                    // then adds " et " and the last name. With three cinemas A, B, C this gives
-                    // "''A', 'B'', 'B'' et C"-style nesting rather than a flat list.
-                    return _cinemas.Select(a => a.Name).Take(_cinemas.Count - 1).Aggregate((a, b) => "'" + a + "', '" + b + "'") + " et " + _cinemas.Last().GetName(); ;
+                    // Lists every name but the last, each quoted, then adds " et " and the last name.
+                    // With three cinemas A, B, C this gives "'A', 'B' et C".
+                    return "'" + _cinemas.Select(a => a.Name).Take(_cinemas.Count - 1).Aggregate((a, b) => a + "', '" + b) + "' et " + _cinemas.Last().GetName(); ;
                 }
             }
 
