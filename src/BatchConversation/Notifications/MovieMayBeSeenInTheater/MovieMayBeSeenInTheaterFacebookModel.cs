@@ -57,14 +57,14 @@ namespace BatchConversation.Notifications.MovieMayBeSeenInTheater
                 new FacebookModelAction
                 {
                     Text = "Oui",
-                    Pattern = $"{"****User_May_Be_Seen_Movie_In_Theater"}_yes",
+                    Pattern = "****User_May_Be_Seen_Movie_In_Theater_yes",
                     Image =
                        "http://bot.service.example/Images/like.png"
                 },
                 new FacebookModelAction
                 {
                     Text = "Non",
-                    Pattern = $"{"****User_May_Be_Seen_Movie_In_Theater"}_no",
+                    Pattern = "****User_May_Be_Seen_Movie_In_Theater_no",
                     Image =
                        "http://bot.service.example/Images/dislike.png"
                 }

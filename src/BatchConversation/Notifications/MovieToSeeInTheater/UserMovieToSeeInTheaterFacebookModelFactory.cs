@@ -4,7 +4,6 @@ using System.Linq;
 using BatchConversation.FacebookModelFactories;
 using BatchConversation.Notifications.MovieInTheater;
 using Common.Datas;
-using Common.SharedObject;
 using Common.SharedObject.Cinemas;
 using Common.SharedObject.Conversations;
 using Common.SharedObject.Conversations.Contacts;
@@ -51,7 +50,7 @@ namespace BatchConversation.Notifications.MovieToSeeInTheater
             {
                 var users = MongoContext.Instance.UserConversationFactory.GetUsersAsContact(item.movie.Contacts);
                 // SingleOrDefault throws if two loaded cinemas share the same link.
-                var movie = _movies.SingleOrDefault(a => (a as Data).GetLink() == item.movie.Url);
+                var movie = _movies.SingleOrDefault(a => a.GetLink() == item.movie.Url);
                 // When no cinema matches or the seance is null the slot stays null; the gaps are
                 // dropped once every booking is done.
                 if (movie == null)

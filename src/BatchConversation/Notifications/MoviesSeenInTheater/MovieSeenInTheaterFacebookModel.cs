@@ -89,7 +89,7 @@ namespace BatchConversation.Notifications.MoviesSeenInTheater
         {
             // Joins contact names with ", ", giving for example "A, B, C". Aggregate would throw
             // on an empty list, hence the Any() guard.
-            return _contacts.Any() ? $"{_contacts.Select(a=>a.GetName()).Aggregate((a,b)=>a + ", " + b)}" : string.Empty;
+            return _contacts.Any() ? _contacts.Select(a=>a.GetName()).Aggregate((a,b)=>a + ", " + b) : string.Empty;
         }
 
         protected override List<FacebookModelAction> GetActions()

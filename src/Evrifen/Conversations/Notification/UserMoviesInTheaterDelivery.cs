@@ -255,7 +255,7 @@ namespace Evrifen.Conversations.Notification
             // Names are joined with ", ". For example, two contacts give "Ann, Bob". With none the
             // result is empty, and both sentences then come out empty.
             return _contacts.Any()
-                ? $"{(_contacts.Select(a => a.GetName()).Aggregate((a, b) => a + ", " + b))}"
+                ? _contacts.Select(a => a.GetName()).Aggregate((a, b) => a + ", " + b)
                 : string.Empty;
         }
 

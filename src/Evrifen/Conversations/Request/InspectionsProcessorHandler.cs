@@ -2,7 +2,6 @@ namespace Evrifen.Conversations.Request
 {
     using Common.Datas;
     using Common.SharedObject.Conversations;
-    using Common.SharedObject.ConversationBase;
 
     public abstract class InspectionsProcessorHandler : IConversation
     {
@@ -17,9 +16,7 @@ namespace Evrifen.Conversations.Request
 
         public virtual bool IsReady()
         {
-            // The cast to object makes this a plain reference null check, bypassing any overloaded
-            // == operator.
-            return ((object)this.ElementLiked.Parent != null);
+            return this.ElementLiked.Parent != null;
         }
 
         public virtual void Execute()
@@ -33,7 +30,7 @@ namespace Evrifen.Conversations.Request
                     // Only a first ask sets the step to "Begins"; a resend keeps the existing
                     // value.
                     if (!this.ElementLiked.AreadyAsked())
-                        ((ElementsSystemLikedBase)this.ElementLiked).LastAskedElement = "Begins";
+                        this.ElementLiked.LastAskedElement = "Begins";
 
                     UserConversations conv = this.ElementLiked.Parent;
                     conv.UnSetUpAsParent();
