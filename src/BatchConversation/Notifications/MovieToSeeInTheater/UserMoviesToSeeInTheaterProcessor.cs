@@ -28,8 +28,8 @@ namespace BatchConversation.Notifications.MovieToSeeInTheater
 
         public override void Execute()
         {
-            var movie = new UserMoviesToSeeInTheaterDelivery(User,ComputedProjected);
-            if (!movie.Sent())
+            var delivery = new UserMoviesToSeeInTheaterDelivery(User,ComputedProjected);
+            if (!delivery.Sent())
                 return;
 
             // Every sent seance is marked notified, then the user is saved, so a run that throws

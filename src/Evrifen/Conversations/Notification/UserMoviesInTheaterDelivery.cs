@@ -58,8 +58,8 @@ namespace Evrifen.Conversations.Notification
 
         public override void Execute()
         {
-            var moviesSeenInTheaterDelivery = new UserMoviesToSeeInTheaterDelivery(User, ComputedProjected);
-            if (!moviesSeenInTheaterDelivery.Sent()) return;
+            var delivery = new UserMoviesToSeeInTheaterDelivery(User, ComputedProjected);
+            if (!delivery.Sent()) return;
 
             // Seances are marked notified only after the post delivered. A repeat run before this
             // point would send the same reminder again.

@@ -33,14 +33,14 @@ namespace Evrifen.Conversations.Notification
             var movies = MongoContext.Instance.CinemaFactory.GetMovieFromCacheByUrls(_user.Movies.GetLinks());
             // Keeps items with at least one image, none of them the listed placeholder, dated
             // within the last 7 days, with a link, newest first.
-            var u = new UserNewsFactory(news.Where(a => a.Images != null && a.Images.Any() && a.Images.All(b => images.All(c => c != b)))
+            var userNewsFactory = new UserNewsFactory(news.Where(a => a.Images != null && a.Images.Any() && a.Images.All(b => images.All(c => c != b)))
                 .Where(a=>a.Date>DateTime.Now.AddDays(-7)).Where(a => !Utility.IsNullOrEmpty(a.Link)).OrderByDescending(a => a.Date).ToList(), _user,movies);
-            u.Compute();
+            userNewsFactory.Compute();
 
             // At most the first 10 computed news items go into the message.
-            var user = new BatchConversation.Notifications.News.UserNewsFacebookModel(_user, u.Text,
-                u.UserNews.Take(10).ToList());
-            var model = user.GetModel();
+            var userNewsFacebookModel = new BatchConversation.Notifications.News.UserNewsFacebookModel(_user, userNewsFactory.Text,
+                userNewsFactory.UserNews.Take(10).ToList());
+            var model = userNewsFacebookModel.GetModel();
 
             var facebookApiHandler = new FacebookApiHandler();
             // The returned task is not awaited, so a failed post is neither observed nor retried.

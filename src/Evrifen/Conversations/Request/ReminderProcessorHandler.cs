@@ -26,10 +26,10 @@ namespace Evrifen.Conversations.Request
             {
                 // GetMoviesReadyToSuggest is called twice: once for its runtime type to pick the
                 // processor, and once as that processor's input.
-                var remainder = ReminderProcessorFabric.Instance.Get(_user.GetMoviesReadyToSuggest().GetType(), _user.FacebookConversations.SenderId,_user.GetMoviesReadyToSuggest());
-                remainder.Remind();
+                var processor = ReminderProcessorFabric.Instance.Get(_user.GetMoviesReadyToSuggest().GetType(), _user.FacebookConversations.SenderId,_user.GetMoviesReadyToSuggest());
+                processor.Remind();
                 // Movies are suggested only when the reminder reports it actually reminded.
-                if (remainder.IsRemind())
+                if (processor.IsRemind())
                     _user.SuggestMovies();
 
                 this.UpdateData();
