@@ -29,9 +29,8 @@ namespace BatchConversation.Requests
         {
             // Needs User.FacebookConversations to be set, which ConversationProcessor guarantees
             // by filtering on it.
-            var model = FacebookModelFactoryFabric.Instance.Get(type, User.FacebookConversations.SenderId,
-                RelaunchableElement, inspectionsQueries);
-            FacebookModel = model.GetModel();
+            FacebookModel = FacebookModelFactoryFabric.Instance.Get(type, User.FacebookConversations.SenderId,
+                RelaunchableElement, inspectionsQueries).GetModel();
         }
 
         /// <summary>

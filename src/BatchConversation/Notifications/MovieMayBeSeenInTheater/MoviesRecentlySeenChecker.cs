@@ -19,7 +19,7 @@ namespace BatchConversation.Notifications.MovieMayBeSeenInTheater
             // old. TimeSpan.Days truncates, so 13 days 23 hours still counts and exactly 14 days
             // does not. A null LocalCritics or null Elements makes check null, and that movie is
             // dropped.
-            var movies = user.Movies.Elements
+            return user.Movies.Elements
                 .Select(movie =>
                     new
                     {
@@ -29,8 +29,6 @@ namespace BatchConversation.Notifications.MovieMayBeSeenInTheater
                 .Where(a => a.check.HasValue && a.check.Value)
                 .Select(a => a.movie)
                 .ToList();
-
-            return movies;
         }
     }
 }

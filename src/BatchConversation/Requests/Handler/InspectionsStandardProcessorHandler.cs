@@ -31,8 +31,7 @@ namespace BatchConversation.Requests.Handler
                         // instead of treating the user as new.
                         if (!ElementLiked.AreadyAsked()) ElementLiked.LastAskedElement = "Begins";
 
-                        UserConversations conversations = ElementLiked.Parent;
-                        MongoContext.Instance.UserConversationFactory.UpdateUser(conversations);
+                        MongoContext.Instance.UserConversationFactory.UpdateUser(ElementLiked.Parent);
 
                     }
                 }

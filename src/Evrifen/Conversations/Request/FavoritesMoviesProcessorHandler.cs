@@ -30,8 +30,7 @@ namespace Evrifen.Conversations.Request
         /// </summary>
         public void Execute()
         {
-            var res = this.processor.PushProposition();
-            if (res)
+            if (this.processor.PushProposition())
             {
                 ElementLiked.Parent.UnSetUpAsParent();
                 MongoContext.Instance.UserConversationFactory.UpdateUser(ElementLiked.Parent);

@@ -22,8 +22,7 @@ namespace Evrifen.Conversations.Request {
         /// and have a registered entry.
         /// </summary>
         protected void SetFaceBookModel(Type type, BatchConversation.Requests.InspectionsQueries inspectionsQueries) {
-            Response.FacebookModelFactory categoryFactory = Request.FacebookModelFactoryFabric.Instance.Get(type, User.FacebookConversations.SenderId, RelaunchableElement, inspectionsQueries);
-            _facebookModel = categoryFactory.GetModel();
+            _facebookModel = Request.FacebookModelFactoryFabric.Instance.Get(type, User.FacebookConversations.SenderId, RelaunchableElement, inspectionsQueries).GetModel();
         }
 
         /// <summary>

@@ -25,7 +25,7 @@ namespace Evrifen.Conversations.Response {
             // element flag drives both the text and the handler's decision to post.
             string text = _elementToLike.ToRePushAsk() ? _inspectionQueries.InspectionsRePropositionSentence : _inspectionQueries.InspectionsPropositionSentence;
 
-            FacebookModel model = new FacebookModel {
+            return new FacebookModel {
                 Recipient = new Recipient() { Id = FacebookSenderId },
                 Message = new Message() {
                     Text = text,
@@ -35,8 +35,6 @@ namespace Evrifen.Conversations.Response {
                     }
                 }
             };
-
-            return model;
         }
     }
 }
