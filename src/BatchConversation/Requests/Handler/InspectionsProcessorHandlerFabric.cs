@@ -17,21 +17,21 @@ namespace BatchConversation.Requests.Handler
         public InspectionsProcessorHandlerFabric()
         {
             {
-                Add("category-investigations",
+                Add(ProcessorMode.CategoryInvestigations,
                     (UserConversations user) => new CategoryInspectionsProcessorHandler(user.CategoriesLikedForMovies));
-                Add("tag-investigations",
+                Add(ProcessorMode.TagInvestigatios,
                     (UserConversations user) => new TagInspectionsProcessorHandler(user.TagsLikedForMovies));
-                Add("reminder",
+                Add(ProcessorMode.Reminder,
                     (UserConversations user) => new ReminderProcessorHandler(user));
-                Add("favorites-movies",
+                Add(ProcessorMode.FavoritesMovies,
                     (UserConversations user) => new FavoritesMoviesProcessorHandler(user.Movies));
-                Add("news",
+                Add(ProcessorMode.News,
                     (UserConversations user) => new UserNewsProcessor(user));
-                Add("movies-to-see-in-theater",
+                Add(ProcessorMode.MoviesToSeeInTheater,
                     (UserConversations user) => new BatchConversation.Notifications.MovieToSeeInTheater.UserMoviesToSeeInTheaterProcessor(user));
-                Add("movies-seen-in-theater",
+                Add(ProcessorMode.MoviesSeenInTheater,
                      (UserConversations user) => new BatchConversation.Notifications.MoviesSeenInTheater.MoviesSeenInTheaterProcessor(user));
-                Add("movies-may-be-seen-in-theater",
+                Add(ProcessorMode.MovieMayBeSeenInTheater,
                      (UserConversations user) => new BatchConversation.Notifications.MovieMayBeSeenInTheater.MovieMayBeSeenInTheaterProcessor(user));
             }
         }

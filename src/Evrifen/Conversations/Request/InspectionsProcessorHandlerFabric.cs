@@ -26,15 +26,15 @@ namespace Evrifen.Conversations.Request
         public InspectionsProcessorHandlerFabric()
         {
             ///////////////////Request/////////////////
-            Add("category-investigations", user => new CategoryInspectionsProcessorHandler(user.CategoriesLikedForMovies));
-            Add("tag-investigations", user => new TagInspectionsProcessorHandler(user.TagsLikedForMovies));
-            Add("reminder", user => new BatchConversation.Reminder.ReminderProcessorHandler(user));
-            Add("favorites-movies", user => new FavoritesMoviesProcessorHandler(user.Movies));
+            Add(ProcessorMode.CategoryInvestigations, user => new CategoryInspectionsProcessorHandler(user.CategoriesLikedForMovies));
+            Add(ProcessorMode.TagInvestigatios, user => new TagInspectionsProcessorHandler(user.TagsLikedForMovies));
+            Add(ProcessorMode.Reminder, user => new BatchConversation.Reminder.ReminderProcessorHandler(user));
+            Add(ProcessorMode.FavoritesMovies, user => new FavoritesMoviesProcessorHandler(user.Movies));
 
             //////////////////////Notification///////////////////////
-            Add("news", user => new UserNewsProcessor(user));
-            Add("movies-to-see-in-theater", user => new BatchConversation.Notifications.MovieToSeeInTheater.UserMoviesToSeeInTheaterProcessor(user));
-            Add("movies-seen-in-theater", user => new BatchConversation.Notifications.MoviesSeenInTheater.MoviesSeenInTheaterProcessor(user));
+            Add(ProcessorMode.News, user => new UserNewsProcessor(user));
+            Add(ProcessorMode.MoviesToSeeInTheater, user => new BatchConversation.Notifications.MovieToSeeInTheater.UserMoviesToSeeInTheaterProcessor(user));
+            Add(ProcessorMode.MoviesSeenInTheater, user => new BatchConversation.Notifications.MoviesSeenInTheater.MoviesSeenInTheaterProcessor(user));
         }
 
         /// <summary>
