@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using BatchConversation.Requests.Handler;
 using Common.Datas;
 using Common.SharedObject.Conversations;

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Common.Datas;
 using Common.SharedObject.Conversations;
 using Evrifen.Teamcity.Loggers;
